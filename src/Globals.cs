@@ -41,7 +41,7 @@ namespace DeviceConfiguration
 
 		[DllImport("hhctrl.ocx", EntryPoint="HtmlHelp")]
 		public static extern bool HtmlHelp(
-			int hWndMain,	// window handle
+			IntPtr hWndMain,	// window handle
 			string lpszHelp,// compiled help file name
 			int uCommand,	// flags for HTML help API call
 			int dwData		// context or pointer to data

@@ -1295,6 +1295,27 @@ namespace DeviceConfiguration
 			}
 		}
 
+		private void InitSpMikeCtrl()
+		{
+			Trace.Function();
+
+			_SpMikeCtrl = new SpeechMikeControlClass();
+			_SpMikeCtrl.SPMEventDeviceConnected += new SPMEventDeviceConnectedEventHandler(SpMikeCtrl_SPMEventDeviceConnected);
+			_SpMikeCtrl.SPMEventDeviceDisconnected += new SPMEventDeviceDisconnectedEventHandler(SpMikeCtrl_SPMEventDeviceDisconnected);
+			_SpMikeCtrl.SPMEventButton += new SPMEventButtonEventHandler(SpMikeCtrl_SPMEventButton);
+
+			// The devices attached at start; an unknown one is reported as on connection.
+			try
+			{
+				this.ShowDeviceInfo();
+			}
+			catch(Exception ex)
+			{
+				Trace.Exception(ex, "InitSpMikeCtrl");
+				Globals.ShowErrorMessage(ex);
+			}
+		}
+
 		private void MainForm_Closed(object sender, System.EventArgs e)
 		{
 			Trace.Function();
@@ -1674,7 +1695,7 @@ namespace DeviceConfiguration
 			ListTool fileMRUList = (ListTool)UToolbarMgr.Tools["FileRecentFiles"];
 			fileMRUList.ListToolItems.Clear();
 
-			StringBuilder strCompactPath = new StringBuilder();
+			StringBuilder strCompactPath = new StringBuilder(40);
 			int i = 0;
 			foreach(string patch in _RecentFiles)
 			{
