@@ -304,6 +304,7 @@ namespace Infragistics.Win.UltraWinGrid
 			_Grid.CurrentCellChanged += new EventHandler(Grid_CurrentCellChanged);
 			_Grid.CurrentCellDirtyStateChanged += new EventHandler(Grid_CurrentCellDirtyStateChanged);
 			_Grid.DataError += new DataGridViewDataErrorEventHandler(Grid_DataError);
+			_Grid.CellFormatting += new DataGridViewCellFormattingEventHandler(Grid_CellFormatting);
 			Controls.Add(_Grid);
 		}
 
@@ -362,6 +363,7 @@ namespace Infragistics.Win.UltraWinGrid
 				else
 					gridColumn = new DataGridViewTextBoxColumn();
 
+				gridColumn.Tag = column;
 				gridColumn.Name = column.Key;
 				gridColumn.DataPropertyName = column.Key;
 				gridColumn.HeaderText = column.Header.Caption ?? column.Key;
@@ -408,6 +410,22 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if (_Grid.IsCurrentCellDirty)
 				_Grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+		}
+
+		/// <summary>A cell of a column with a value list shows the item's text for its value.</summary>
+		private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+		{
+			ValueList valueList = ((UltraGridColumn) _Grid.Columns[e.ColumnIndex].Tag).ValueList;
+			if (valueList == null)
+				return;
+			foreach (ValueListItem item in valueList.ValueListItems)
+			{
+				if (object.Equals(item.DataValue, e.Value))
+				{
+					e.Value = item.DisplayText;
+					e.FormattingApplied = true;
+				}
+			}
 		}
 
 		/// <summary>A stored value that its value list lacks shows empty instead of failing.</summary>
