@@ -68,15 +68,24 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	public abstract class ToolBase
 	{
+		private readonly SharedProps _SharedProps = new SharedProps();
+
+		/// <summary>The root tool of this key, once the instance is placed.</summary>
+		internal ToolBase Root;
+
 		protected ToolBase(string key)
 		{
 			Key = key;
-			SharedProps = new SharedProps();
 			InstanceProps = new InstanceProps();
 		}
 
 		public string Key { get; private set; }
-		public SharedProps SharedProps { get; private set; }
+
+		public SharedProps SharedProps
+		{
+			get { return Root != null && Root != this ? Root.SharedProps : _SharedProps; }
+		}
+
 		public InstanceProps InstanceProps { get; private set; }
 	}
 
@@ -406,6 +415,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private void AddTool(ToolStripItemCollection items, ToolBase instance, bool inMenu, bool topLevel)
 		{
 			ToolBase tool = Tools[instance.Key] ?? instance;
+			instance.Root = tool;
 			if (instance.InstanceProps.IsFirstInGroup && items.Count > 0)
 				items.Add(new ToolStripSeparator());
 
