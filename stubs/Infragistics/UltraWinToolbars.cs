@@ -72,6 +72,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		/// <summary>The root tool of this key, once the instance is placed.</summary>
 		internal ToolBase Root;
+		internal UltraToolbarsManager Manager;
 
 		protected ToolBase(string key)
 		{
@@ -137,9 +138,22 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	public class StateButtonTool : ToolBase
 	{
+		private bool _Checked;
+
 		public StateButtonTool(string key, string optionSetKey) : base(key) { }
 
-		public bool Checked { get; set; }
+		/// <summary>A change of a root tool's state is reported as a click.</summary>
+		public bool Checked
+		{
+			get { return _Checked; }
+			set
+			{
+				bool changed = _Checked != value;
+				_Checked = value;
+				if (changed && Manager != null)
+					Manager.RaiseToolClick(this, null);
+			}
+		}
 		public StateButtonMenuDisplayStyle MenuDisplayStyle { get; set; }
 	}
 
@@ -402,6 +416,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void Tools_ToolAdded(object sender, EventArgs e)
 		{
+			((ToolBase) sender).Manager = this;
 			((ToolBase) sender).SharedProps.Changed += new EventHandler(SharedProps_Changed);
 		}
 
@@ -509,14 +524,20 @@ namespace Infragistics.Win.UltraWinToolbars
 			OnToolClick(Tools[entry.Name], (ListToolItem) entry.Tag);
 		}
 
-		/// <summary>A state button toggles before the click is reported.</summary>
+		/// <summary>A click on a state button toggles it, which reports the click.</summary>
 		private void OnToolClick(ToolBase tool, ListToolItem listToolItem)
 		{
+			StateButtonTool stateButton = tool as StateButtonTool;
 			if (!tool.SharedProps.Enabled)
 				return;
-			StateButtonTool stateButton = tool as StateButtonTool;
-			if (stateButton != null)
+			else if (stateButton != null)
 				stateButton.Checked = !stateButton.Checked;
+			else
+				RaiseToolClick(tool, listToolItem);
+		}
+
+		internal void RaiseToolClick(ToolBase tool, ListToolItem listToolItem)
+		{
 			if (ToolClick != null)
 				ToolClick(this, new ToolClickEventArgs(tool, listToolItem));
 		}
