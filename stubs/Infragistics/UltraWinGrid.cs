@@ -2,7 +2,6 @@
 // DataGridView, whose columns come from the designer's band and show their value list's text.
 // Only what MainForm uses.
 using System;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
@@ -81,7 +80,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 	}
 
-	public class ColumnsCollection : Collection<UltraGridColumn>
+	public class ColumnsCollection : KeyedList<UltraGridColumn>
 	{
 		private readonly UltraGridBand _Band;
 
@@ -93,21 +92,18 @@ namespace Infragistics.Win.UltraWinGrid
 		public void AddRange(object[] columns)
 		{
 			foreach (UltraGridColumn column in columns)
-			{
-				column.Band = _Band;
 				Add(column);
-			}
 		}
 
-		public UltraGridColumn this[string key]
+		protected override string KeyOf(UltraGridColumn item)
 		{
-			get
-			{
-				foreach (UltraGridColumn column in this)
-					if (column.Key == key)
-						return column;
-				return null;
-			}
+			return item.Key;
+		}
+
+		protected override void InsertItem(int index, UltraGridColumn item)
+		{
+			item.Band = _Band;
+			base.InsertItem(index, item);
 		}
 	}
 
@@ -125,7 +121,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public ColumnsCollection Columns { get; private set; }
 	}
 
-	public class BandsCollection : Collection<UltraGridBand>
+	public class BandsCollection : KeyedList<UltraGridBand>
 	{
 		private readonly UltraGridLayout _Layout;
 
@@ -134,15 +130,9 @@ namespace Infragistics.Win.UltraWinGrid
 			_Layout = layout;
 		}
 
-		public UltraGridBand this[string key]
+		protected override string KeyOf(UltraGridBand item)
 		{
-			get
-			{
-				foreach (UltraGridBand band in this)
-					if (band.Key == key)
-						return band;
-				return null;
-			}
+			return item.Key;
 		}
 
 		protected override void InsertItem(int index, UltraGridBand item)

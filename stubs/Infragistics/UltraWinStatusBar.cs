@@ -2,7 +2,6 @@
 // StatusStrip. Only what MainForm uses.
 using System;
 using System.Collections;
-using System.Collections.ObjectModel;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinStatusBar
@@ -60,7 +59,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		}
 	}
 
-	public class UltraStatusPanelsCollection : Collection<UltraStatusPanel>
+	public class UltraStatusPanelsCollection : KeyedList<UltraStatusPanel>
 	{
 		private readonly UltraStatusBar _Owner;
 
@@ -69,24 +68,15 @@ namespace Infragistics.Win.UltraWinStatusBar
 			_Owner = owner;
 		}
 
-		public void AddRange(UltraStatusPanel[] panels)
+		protected override string KeyOf(UltraStatusPanel item)
 		{
-			foreach (UltraStatusPanel panel in panels)
-			{
-				Add(panel);
-				_Owner.Items.Add(panel.Label);
-			}
+			return item.Key;
 		}
 
-		public UltraStatusPanel this[string key]
+		protected override void InsertItem(int index, UltraStatusPanel item)
 		{
-			get
-			{
-				foreach (UltraStatusPanel panel in this)
-					if (panel.Key == key)
-						return panel;
-				return null;
-			}
+			base.InsertItem(index, item);
+			_Owner.Items.Insert(index, item.Label);
 		}
 	}
 

@@ -90,25 +90,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		public InstanceProps InstanceProps { get; private set; }
 	}
 
-	public class ToolsCollection : Collection<ToolBase>
+	public class ToolsCollection : KeyedList<ToolBase>
 	{
 		internal event EventHandler ToolAdded;
 
-		public void AddRange(ToolBase[] tools)
+		protected override string KeyOf(ToolBase item)
 		{
-			foreach (ToolBase tool in tools)
-				Add(tool);
-		}
-
-		public ToolBase this[string key]
-		{
-			get
-			{
-				foreach (ToolBase tool in this)
-					if (tool.Key == key)
-						return tool;
-				return null;
-			}
+			return item.Key;
 		}
 
 		protected override void InsertItem(int index, ToolBase item)
@@ -243,23 +231,11 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 	}
 
-	public class UltraToolbarsCollection : Collection<UltraToolbar>
+	public class UltraToolbarsCollection : KeyedList<UltraToolbar>
 	{
-		public void AddRange(UltraToolbar[] toolbars)
+		protected override string KeyOf(UltraToolbar item)
 		{
-			foreach (UltraToolbar toolbar in toolbars)
-				Add(toolbar);
-		}
-
-		public UltraToolbar this[string key]
-		{
-			get
-			{
-				foreach (UltraToolbar toolbar in this)
-					if (toolbar.Key == key)
-						return toolbar;
-				return null;
-			}
+			return item.Key;
 		}
 	}
 

@@ -55,23 +55,34 @@ namespace Infragistics.Win
 		public ValueListItemsCollection ValueListItems { get; private set; }
 	}
 
-	public class ValueListsCollection : Collection<ValueList>
+	/// <summary>A list whose items are found by their key too.</summary>
+	public abstract class KeyedList<T> : Collection<T>
 	{
-		public void AddRange(ValueList[] valueLists)
+		protected abstract string KeyOf(T item);
+
+		public void AddRange(T[] items)
 		{
-			foreach (ValueList valueList in valueLists)
-				Add(valueList);
+			foreach (T item in items)
+				Add(item);
 		}
 
-		public ValueList this[string key]
+		public T this[string key]
 		{
 			get
 			{
-				foreach (ValueList valueList in this)
-					if (valueList.Key == key)
-						return valueList;
-				return null;
+				foreach (T item in this)
+					if (KeyOf(item) == key)
+						return item;
+				return default(T);
 			}
+		}
+	}
+
+	public class ValueListsCollection : KeyedList<ValueList>
+	{
+		protected override string KeyOf(ValueList item)
+		{
+			return item.Key;
 		}
 	}
 }
