@@ -407,7 +407,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			ToolBase tool = Tools[instance.Key] ?? instance;
 			instance.Root = tool;
-			if (instance.InstanceProps.IsFirstInGroup && items.Count > 0)
+			if (instance.InstanceProps.IsFirstInGroup && items.Count > 0 && !(items[items.Count - 1] is ToolStripSeparator))
 				items.Add(new ToolStripSeparator());
 
 			ListTool listTool = tool as ListTool;
