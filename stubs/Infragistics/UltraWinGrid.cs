@@ -192,7 +192,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public object Value
 		{
 			get { return _Cell.Value; }
-			set { _Cell.Value = value; }
 		}
 	}
 
