@@ -85,8 +85,11 @@ namespace DeviceConfiguration.Tests
 			return (DataGridView) Get<UltraGrid>(form, "ButtonEditGrid").Controls[0];
 		}
 
-		/// <summary>Picks a value in the grid's cell, as the drop-down does, and commits it.</summary>
-		public static void Pick(MainForm form, string buttonId, string column, object value)
+		/// <summary>
+		/// Opens the drop-down of the grid's cell, which shows the cell's entry, picks the entry
+		/// with the given text, as a user does, and commits it.
+		/// </summary>
+		public static void Pick(MainForm form, string buttonId, string column, string text)
 		{
 			DataGridView grid = Grid(form);
 			foreach (DataGridViewRow row in grid.Rows)
@@ -94,7 +97,10 @@ namespace DeviceConfiguration.Tests
 				if (buttonId.Equals(row.Cells["ButtonId"].Value))
 				{
 					grid.CurrentCell = row.Cells[column];
-					grid.CurrentCell.Value = value;
+					Assert.True(grid.BeginEdit(true));
+					ComboBox box = (ComboBox) grid.EditingControl;
+					Assert.Equal(grid.CurrentCell.FormattedValue, box.Text);
+					box.SelectedIndex = box.FindStringExact(text);
 					Call(form, "UpdateData");
 				}
 			}

@@ -64,7 +64,7 @@ namespace DeviceConfiguration.Tests
 				Assert.True(grid.Columns["MapBarcode"].Visible);
 				Assert.Same(layout.ValueLists["EventIdList"].ValueListItems, ((DataGridViewComboBoxColumn) grid.Columns["EventId"]).DataSource);
 
-				Harness.Pick(form, "Stop", "EventId", "EOL");
+				Harness.Pick(form, "Stop", "EventId", "End of Letter");
 				Assert.Equal("EOL", Harness.Button(form, "Stop").EventId);
 				Assert.Equal("End of Letter", grid.CurrentCell.FormattedValue);
 				Dictionary<string, int> colors = Harness.Colors(form);
@@ -215,7 +215,7 @@ namespace DeviceConfiguration.Tests
 				Assert.Equal(6220, Harness.Document(form).Device[0].LFH);
 				Assert.Equal("Event_DeviceButtonStop", Harness.Button(form, "1").EventId);
 
-				Harness.Pick(form, "2", "EventId", "Event_DeviceButtonEOL");
+				Harness.Pick(form, "2", "EventId", "End of Letter Button");
 				Harness.Click(form, "ToolFootControlMenu", "ToolUploadFootControlSettings");
 				spmControlDeviceEvent pedal;
 				foreach (spmDeviceID id in new spmDeviceID[] { spmDeviceID.spmFootControlLFH6220, (spmDeviceID) 0x18440911 })

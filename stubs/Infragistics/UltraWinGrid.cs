@@ -1,5 +1,6 @@
 // Replacement for Infragistics.Win.UltraWinGrid: a grid of the rows of a bound table, built on
-// DataGridView, whose columns come from the designer's band and show their value list's text.
+// DataGridView, whose columns come from the designer's band, show their value list's text and store
+// the value of the entry picked.
 // Only what MainForm uses.
 using System;
 using System.ComponentModel;
@@ -77,6 +78,21 @@ namespace Infragistics.Win.UltraWinGrid
 				if (comboColumn != null)
 					comboColumn.DataSource = value.ValueListItems;
 			}
+		}
+	}
+
+	/// <summary>
+	/// A cell of a column with a value list: an entry picked from its drop-down is stored as the
+	/// item's value, not as the text the drop-down shows.
+	/// </summary>
+	internal class ValueListCell : DataGridViewComboBoxCell
+	{
+		public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+		{
+			foreach (ValueListItem item in ((UltraGridColumn) OwningColumn.Tag).ValueList.ValueListItems)
+				if (object.Equals(item.DisplayText, formattedValue))
+					return item.DataValue;
+			return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
 		}
 	}
 
@@ -294,6 +310,7 @@ namespace Infragistics.Win.UltraWinGrid
 			_Grid.CurrentCellDirtyStateChanged += new EventHandler(Grid_CurrentCellDirtyStateChanged);
 			_Grid.DataError += new DataGridViewDataErrorEventHandler(Grid_DataError);
 			_Grid.CellFormatting += new DataGridViewCellFormattingEventHandler(Grid_CellFormatting);
+			_Grid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(Grid_EditingControlShowing);
 			Controls.Add(_Grid);
 		}
 
@@ -342,6 +359,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if (column.ValueList != null)
 				{
 					DataGridViewComboBoxColumn comboColumn = new DataGridViewComboBoxColumn();
+					comboColumn.CellTemplate = new ValueListCell();
 					comboColumn.DisplayMember = "DisplayText";
 					comboColumn.ValueMember = "DataValue";
 					comboColumn.DataSource = column.ValueList.ValueListItems;
@@ -415,6 +433,14 @@ namespace Infragistics.Win.UltraWinGrid
 					e.FormattingApplied = true;
 				}
 			}
+		}
+
+		/// <summary>A value list's drop-down opens at the cell's item.</summary>
+		private void Grid_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+		{
+			ComboBox comboBox = e.Control as ComboBox;
+			if (comboBox != null)
+				comboBox.SelectedValue = _Grid.CurrentCell.Value;
 		}
 
 		/// <summary>A stored value that its value list lacks shows empty instead of failing.</summary>
