@@ -81,6 +81,8 @@ namespace DeviceConfiguration
 				DisposeBitmaps();
 				_CurrentDevice = null;
 				_ButtonInfoList = null;
+				_CompositeBitmap = null;
+				Invalidate();
 			}
 
 			if (device != null)
@@ -392,7 +394,7 @@ namespace DeviceConfiguration
 				{
 					g.FillRectangle(bkBrush,
 						0, imageRect.Bottom,
-						clientRect.Width, clientRect.Bottom - imageRect.Bottom - 1);
+						clientRect.Width, clientRect.Bottom - imageRect.Bottom);
 				}
 
 				if (imageRect.Left > clientRect.Left)
@@ -405,7 +407,7 @@ namespace DeviceConfiguration
 				{
 					g.FillRectangle(bkBrush,
 						imageRect.Right, 0,
-						clientRect.Right - imageRect.Right - 1, clientRect.Height);
+						clientRect.Right - imageRect.Right, clientRect.Height);
 				}
 			}
 
@@ -431,6 +433,8 @@ namespace DeviceConfiguration
 				}
 			}
 
+			g.Dispose();
+
 			// key to cache
 			_Cache.Add(hash, _CompositeBitmap);
 			_CompositeBitmapKey = hash;
@@ -442,6 +446,7 @@ namespace DeviceConfiguration
 		protected override void OnResize(EventArgs e)
 		{
 			Trace.Function();
+			base.OnResize(e);
 			// The scale depends on Width and Height, so every resize rebuilds the bitmaps and
 			// empties the cache.
 			ResizeBitmaps();

@@ -150,6 +150,8 @@ namespace DeviceConfiguration
 				{
 					components.Dispose();
 				}
+				// The mouse hook calls into this form, so it is removed with it.
+				UnhookWindowsHookEx(hHook);
 			}
 			base.Dispose( disposing );
 		}
@@ -1178,8 +1180,9 @@ namespace DeviceConfiguration
 			}
 
 			// Applied last so that SwitchMode's FillDeviceSettingsUI sees a device already loaded
-			// by the download above.
-			if (ShouldSwitchModeOnStartup)
+			// by the download above. A foot control loaded there has disabled the switch and keeps
+			// normal mode.
+			if (ShouldSwitchModeOnStartup && UToolbarMgr.Tools["SwitchMode"].SharedProps.Enabled)
 				SwitchMode();
 		}
 
@@ -1900,7 +1903,8 @@ namespace DeviceConfiguration
 		/// <summary>
 		/// Copies EditorDS into the option controls. Setting Checked raises the CheckedChanged
 		/// handlers, which write straight back into EditorDS rows, so this method can leave the
-		/// dataset marked as changed. FileNew, FileNewFromDownload, DoFileOpen and
+		/// dataset marked as changed. The mouse radios write only when they become checked, so
+		/// clearing them keeps the loaded events. FileNew, FileNewFromDownload, DoFileOpen and
 		/// FileDownloadFootControlSettings therefore call EditorDS.AcceptChanges after it, so
 		/// CanClose does not report edits nobody made.
 		/// </summary>
@@ -2355,6 +2359,13 @@ namespace DeviceConfiguration
 				// rows with the same primary key and keep catalogue rows the file lacks.
 				SelectDevice(newEditorDS.Device[0].LFH);
 
+				// An LFH missing from the catalogue leaves nothing selected and the editor empty.
+				if(_SelectedDevice == null)
+				{
+					EnableControls();
+					return;
+				}
+
 				EditorDS.Merge(newEditorDS.ButtonConfiguration);
 				EditorDS.Merge(newEditorDS.DeviceConfiguration);
 
@@ -2662,8 +2673,11 @@ namespace DeviceConfiguration
 
 							int LFH = TransformLFH(deviceInfo.LFHNumber);
 							DeviceConfigDS.DeviceRow device = Globals.DeviceConfiguration.Device.FindByLFH(LFH);
+							if(device == null)
+								throw new Exception(Globals.GetString("UNKNOWN_DEVICE", LFH));
+
 							toolTipText += Globals.GetString("DEVICE_STRING_WITH_FIRMWARE",
-								device.Name, LFH, deviceInfo.FirmwareVersion);
+								device.Name, LFH, FormatFirmwareVersion(deviceInfo.FirmwareVersion));
 						}
 					}
 				}
@@ -2843,7 +2857,7 @@ namespace DeviceConfiguration
 
 				// determine whether the device that was connected the last time is
 				// hooked up and whether the correct device is connected
-				if(_ConnectedDevices.Length != 1 ||
+				if(_ConnectedDevices.Length != 1 || this._SelectedDevice == null ||
 					TransformLFH(_ConnectedDevices[0].LFHNumber) != this._SelectedDevice.LFH)
 					return;
 
@@ -3069,6 +3083,9 @@ namespace DeviceConfiguration
 
 		private void RightHandedRadio_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if(!RightHandedRadio.Checked)
+				return;
+
 			// Right hand mouse is default if none have been set.
 			DeviceConfigDS.ButtonConfigurationRow row = this.EditorDS.ButtonConfiguration.FindByLFHButtonId(_SelectedDevice.LFH, "MouseButtonLeft");
 			if(row != null)
@@ -3084,6 +3101,9 @@ namespace DeviceConfiguration
 
 		private void LeftHandedRadio_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if(!LeftHandedRadio.Checked)
+				return;
+
 			DeviceConfigDS.ButtonConfigurationRow row = this.EditorDS.ButtonConfiguration.FindByLFHButtonId(_SelectedDevice.LFH, "MouseButtonLeft");
 			if(row != null)
 			{
@@ -3098,6 +3118,9 @@ namespace DeviceConfiguration
 
 		private void LeftMouseBottomButtonRadio_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if(!LeftMouseBottomButtonRadio.Checked)
+				return;
+
 			DeviceConfigDS.ButtonConfigurationRow row = this.EditorDS.ButtonConfiguration.FindByLFHButtonId(_SelectedDevice.LFH, "ButtonUnderneath2");
 			if(row != null)
 			{
@@ -3107,6 +3130,9 @@ namespace DeviceConfiguration
 
 		private void RightMouseBottomButtonRadio_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if(!RightMouseBottomButtonRadio.Checked)
+				return;
+
 			DeviceConfigDS.ButtonConfigurationRow row = this.EditorDS.ButtonConfiguration.FindByLFHButtonId(_SelectedDevice.LFH, "ButtonUnderneath2");
 			if(row != null)
 			{

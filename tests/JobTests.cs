@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using Microsoft.Win32;
 using PIA.SpMikeCtrl;
 using Xunit;
 
@@ -142,6 +143,13 @@ namespace DeviceConfiguration.Tests
 				Assert.True(Harness.Get<CheckBox>(form, "LockDeviceCheck").Checked);
 				Assert.Equal("job5.smc - Device Configuration", form.Text);
 				Assert.Equal("&1 " + file, Harness.Item(form, "FileMenu", file).Text);
+
+				// a file of a device missing from the catalogue leaves no picture of the last one
+				string unknown = Path.Combine(Path.GetTempPath(), "job5unknown.smc");
+				File.WriteAllText(unknown, saved.Replace("5270", "1234"));
+				Harness.Call(form, "AddRecentFile", unknown);
+				Harness.Click(form, DialogResult.OK, "FileMenu", unknown);
+				Assert.Null(Harness.Get<Bitmap>(Harness.Get<DevicePictureControl>(form, "DevicePicture"), "_CompositeBitmap"));
 			}
 		}
 
@@ -248,6 +256,12 @@ namespace DeviceConfiguration.Tests
 		[Fact]
 		public void DeviceButtons_LightTheButtonsOfTheirEvent()
 		{
+			using (MainForm form = Harness.Start())
+			{
+				SpeechMikeControlClass device = Harness.Device(form);
+				device.HandleLine("attach 8 5270 265");
+				Assert.Empty(Harness.Answer(DialogResult.OK, delegate { device.HandleLine("press 8 DeviceButtonPlay"); }));
+			}
 			using (MainForm form = Harness.Start("attach 8 5270 265", "set 8.Button.spmEOL spmEventPlay"))
 			{
 				SpeechMikeControlClass device = Harness.Device(form);
@@ -328,9 +342,14 @@ namespace DeviceConfiguration.Tests
 		[Fact]
 		public void SimpleMode_WritesTheMouseButtonEvents()
 		{
+			string file = Path.Combine(Path.GetTempPath(), "job14.smc");
 			using (MainForm form = Harness.Start())
 			{
 				Harness.Click(form, "FileMenu", "FileNewMenu", "5270");
+				Harness.Pick(form, "MouseButtonLeft", "EventId", "Play");
+				Harness.Pick(form, "ButtonUnderneath2", "EventId", "Record");
+				Harness.Set(form, "_FileName", file);
+				Harness.Click(form, "ToolSave");
 				Harness.Click(form, "SwitchMode");
 				Assert.False(Harness.Get<Control>(form, "DeviceEventPanel").Visible);
 				Assert.True(Harness.Get<Control>(form, "MouseOptionsGroup").Visible);
@@ -342,9 +361,27 @@ namespace DeviceConfiguration.Tests
 				Assert.Equal("MouseButtonLeft", Harness.Button(form, "MouseButtonRight").EventId);
 				Assert.Equal("MouseButtonLeft", Harness.Button(form, "ButtonUnderneath2").EventId);
 
+				// a file that fits neither radio keeps its events
+				Harness.Call(form, "AddRecentFile", file);
+				Harness.Click(form, DialogResult.Yes, "FileMenu", file);
+				Assert.Equal("Play", Harness.Button(form, "MouseButtonLeft").EventId);
+				Assert.Equal("MouseButtonRight", Harness.Button(form, "MouseButtonRight").EventId);
+				Assert.Equal("Record", Harness.Button(form, "ButtonUnderneath2").EventId);
+
 				Harness.Click(form, DialogResult.Yes, "FileMenu", "FileNewMenu", "2320");
 				Assert.True(Harness.Get<Control>(form, "DeviceEventPanel").Visible);
 				Assert.False(Harness.Item(form, "SwitchMode").Enabled);
+			}
+
+			// a foot control at the start keeps normal mode, whatever mode the last run ended in
+			string devices = Path.GetTempFileName();
+			File.WriteAllText(devices, "attach 1 6220 265");
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Zentevik Speech Processing Dictation Systems\Device Configuration"))
+				key.SetValue("NormalMode", 0);
+			using (MainForm form = Harness.Open(devices))
+			{
+				Assert.Equal(6220, Harness.Document(form).Device[0].LFH);
+				Assert.True(Harness.Get<Control>(form, "DeviceEventPanel").Visible);
 			}
 		}
 
