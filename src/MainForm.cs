@@ -53,7 +53,7 @@ namespace DeviceConfiguration
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.OpenFileDialog OpenFileDlg;
 		private System.Windows.Forms.SaveFileDialog SaveFileDlg;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label SelectedDeviceLbl;
 		private System.Windows.Forms.TextBox SelectedDeviceTxt;
 		private System.Windows.Forms.GroupBox TrackballSpeedGroup;
 		private System.Windows.Forms.Label TrackballSpeedSlowLbl;
@@ -263,7 +263,7 @@ namespace DeviceConfiguration
 			this.PictureGridSplitter = new System.Windows.Forms.Splitter();
 			this.FormBase_Fill_Panel = new System.Windows.Forms.Panel();
 			this.SelectedDeviceTxt = new System.Windows.Forms.TextBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this.SelectedDeviceLbl = new System.Windows.Forms.Label();
 			this.ResizeContentPanel = new System.Windows.Forms.Panel();
 			this.DevicePicturePanel = new System.Windows.Forms.Panel();
 			this.DeviceEventPanel = new System.Windows.Forms.Panel();
@@ -604,7 +604,7 @@ namespace DeviceConfiguration
 			// FormBase_Fill_Panel
 			// 
 			this.FormBase_Fill_Panel.Controls.Add(this.SelectedDeviceTxt);
-			this.FormBase_Fill_Panel.Controls.Add(this.label1);
+			this.FormBase_Fill_Panel.Controls.Add(this.SelectedDeviceLbl);
 			this.FormBase_Fill_Panel.Controls.Add(this.ResizeContentPanel);
 			this.FormBase_Fill_Panel.Controls.Add(this.DeviceOptionsPanel);
 			this.FormBase_Fill_Panel.Cursor = System.Windows.Forms.Cursors.Default;
@@ -624,15 +624,15 @@ namespace DeviceConfiguration
 			this.SelectedDeviceTxt.Size = new System.Drawing.Size(400, 20);
 			this.SelectedDeviceTxt.TabIndex = 3;
 			// 
-			// label1
+			// SelectedDeviceLbl
 			// 
-			this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.label1.Location = new System.Drawing.Point(8, 548);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(100, 23);
-			this.label1.TabIndex = 2;
-			this.label1.Text = "Selected device:";
-			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.SelectedDeviceLbl.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.SelectedDeviceLbl.Location = new System.Drawing.Point(8, 548);
+			this.SelectedDeviceLbl.Name = "SelectedDeviceLbl";
+			this.SelectedDeviceLbl.Size = new System.Drawing.Size(100, 23);
+			this.SelectedDeviceLbl.TabIndex = 2;
+			this.SelectedDeviceLbl.Text = "Selected device:";
+			this.SelectedDeviceLbl.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// ResizeContentPanel
 			// 
@@ -815,7 +815,7 @@ namespace DeviceConfiguration
 			this.MouseOptionsGroup.TabStop = false;
 			this.MouseOptionsGroup.Text = "Mouse";
 			this.MouseOptionsGroup.Visible = false;
-			this.MouseOptionsGroup.Enter += new System.EventHandler(this.gbMouse_Enter);
+			this.MouseOptionsGroup.Enter += new System.EventHandler(this.MouseOptionsGroup_Enter);
 			// 
 			// pcMouse
 			// 
@@ -1635,7 +1635,7 @@ namespace DeviceConfiguration
 
 			// Pedal upload needs only a selected foot control and no connection check, because it
 			// addresses the device by LFH.
-			bool ufcAllowed = validSelectedDevice &&
+			bool uploadFootControlAllowed = validSelectedDevice &&
 				GetDeviceType(_SelectedDevice.LFH) == DeviceType.FootControl;
 
 			// file menu
@@ -1651,28 +1651,28 @@ namespace DeviceConfiguration
 			UToolbarMgr.Tools["ActionDownloadSettings"].SharedProps.Enabled = downloadAllowed;
 			UToolbarMgr.Tools["ToolDownloadSettings"].SharedProps.Enabled = downloadAllowed;
 
-			UToolbarMgr.Tools["ActionUploadFootControlSettings"].SharedProps.Enabled = ufcAllowed;
-			UToolbarMgr.Tools["ToolUploadFootControlSettings"].SharedProps.Enabled = ufcAllowed;
+			UToolbarMgr.Tools["ActionUploadFootControlSettings"].SharedProps.Enabled = uploadFootControlAllowed;
+			UToolbarMgr.Tools["ToolUploadFootControlSettings"].SharedProps.Enabled = uploadFootControlAllowed;
 
 			// device page control
 			DeviceEventPanel.Enabled = validSelectedDevice;
 
 			// options panel
 			DeviceOptionsPanel.Enabled = validSelectedDevice;
-			ScrollWheelOptionsGroup.Enabled = validSelectedDevice && !ufcAllowed;
-			TrackballOptionsGroup.Enabled = validSelectedDevice && !ufcAllowed;
-			ButtonClickSuppressionOptionsGroup.Enabled = validSelectedDevice && !ufcAllowed;
-			PowerModeOptionsGroup.Enabled = validSelectedDevice && !ufcAllowed;
-			LockDeviceOptionsGroup.Enabled = validSelectedDevice && !ufcAllowed;
+			ScrollWheelOptionsGroup.Enabled = validSelectedDevice && !uploadFootControlAllowed;
+			TrackballOptionsGroup.Enabled = validSelectedDevice && !uploadFootControlAllowed;
+			ButtonClickSuppressionOptionsGroup.Enabled = validSelectedDevice && !uploadFootControlAllowed;
+			PowerModeOptionsGroup.Enabled = validSelectedDevice && !uploadFootControlAllowed;
+			LockDeviceOptionsGroup.Enabled = validSelectedDevice && !uploadFootControlAllowed;
 			// EnableTrackballSensitivity follows the firmware of the last supported device seen in
 			// RefreshDeviceInfoList.
-			TrackballSpeedGroup.Enabled = validSelectedDevice && !ufcAllowed && EnableTrackballSensitivity;
+			TrackballSpeedGroup.Enabled = validSelectedDevice && !uploadFootControlAllowed && EnableTrackballSensitivity;
 			// The && chain stops before BarcodedDevices.Contains reads _SelectedDevice.LFH when
 			// nothing is selected.
-			ScanModeGroup.Enabled = validSelectedDevice && !ufcAllowed && BarcodedDevices.Contains(_SelectedDevice.LFH);
+			ScanModeGroup.Enabled = validSelectedDevice && !uploadFootControlAllowed && BarcodedDevices.Contains(_SelectedDevice.LFH);
 			// For SpeechMike devices Reset needs a matching single-LFH connection. For foot
 			// controls a selection is enough.
-			TroubleshooterGroup.Enabled = validSelectedDevice && (sameDeviceConnected_Valid || ufcAllowed);
+			TroubleshooterGroup.Enabled = validSelectedDevice && (sameDeviceConnected_Valid || uploadFootControlAllowed);
 		}
 
 		private void AddRecentFile(string fileName)
@@ -1700,14 +1700,14 @@ namespace DeviceConfiguration
 
 			StringBuilder strCompactPath = new StringBuilder(40);
 			int i = 0;
-			foreach(string patch in _RecentFiles)
+			foreach(string path in _RecentFiles)
 			{
-				Globals.PathCompactPathEx(strCompactPath, patch, 40, 0);
+				Globals.PathCompactPathEx(strCompactPath, path, 40, 0);
 				ListToolItem item = fileMRUList.ListToolItems.Add(i.ToString());
 				// "&n" gives each entry the access key 1–4. Tag keeps the full path that ToolClick
 				// opens, while the text is compacted to 40 characters.
 				item.Text = string.Format("&{0} {1}", i + 1, strCompactPath.ToString());
-				item.Tag = patch;
+				item.Tag = path;
 				++i;
 			}
 		}
@@ -1728,10 +1728,10 @@ namespace DeviceConfiguration
 		/// button again returns early, so AfterCellActivate and AfterRowActivate for one row redraw
 		/// only once.
 		/// </summary>
-		private void HighlighButton(string buttonId)
+		private void HighlightButton(string buttonId)
 		{
 			Trace.Function();
-			Trace.Info("HighlighButton/buttonId='{0}'", buttonId);
+			Trace.Info("HighlightButton/buttonId='{0}'", buttonId);
 
 			if(_SelectedDevice == null)
 			{
@@ -1769,11 +1769,11 @@ namespace DeviceConfiguration
 			if(this.ButtonEditGrid.ActiveCell != null)
 			{
 				string buttonId = this.ButtonEditGrid.ActiveCell.Row.Cells["ButtonId"].Value.ToString();
-				HighlighButton(buttonId);
+				HighlightButton(buttonId);
 			}
 			else
 			{
-				HighlighButton(null);
+				HighlightButton(null);
 			}
 		}
 
@@ -1783,11 +1783,11 @@ namespace DeviceConfiguration
 			if(this.ButtonEditGrid.ActiveRow != null)
 			{
 				string buttonId = this.ButtonEditGrid.ActiveRow.Cells["ButtonId"].Value.ToString();
-				HighlighButton(buttonId);
+				HighlightButton(buttonId);
 			}
 			else
 			{
-				HighlighButton(null);
+				HighlightButton(null);
 			}
 		}
 
@@ -1806,12 +1806,12 @@ namespace DeviceConfiguration
 		{
 			Trace.Function();
 
-			string ButtonId = Globals.DeviceConfiguration.DeviceButton.FindByLFHListPosition(_SelectedDevice.LFH, e.ListPosition).ButtonId;
-			Trace.Info("DevicePicture_ButtonClick/ListPos={0};buttonId='{1}'", e.ListPosition, ButtonId);
+			string buttonId = Globals.DeviceConfiguration.DeviceButton.FindByLFHListPosition(_SelectedDevice.LFH, e.ListPosition).ButtonId;
+			Trace.Info("DevicePicture_ButtonClick/ListPos={0};buttonId='{1}'", e.ListPosition, buttonId);
 
 			foreach(UltraGridRow row in this.ButtonEditGrid.Rows)
 			{
-				if(row.Cells["ButtonId"].Value.Equals(ButtonId))
+				if(row.Cells["ButtonId"].Value.Equals(buttonId))
 				{
 					ButtonEditGrid.Selected.Cells.Clear();
 					ButtonEditGrid.Selected.Rows.Clear();
@@ -1838,20 +1838,20 @@ namespace DeviceConfiguration
 
 		private bool MouseRightHanded()
 		{
-			bool bLeftButtonRightEvent = false;
-			bool bRightButtonLeftEvent = false;
+			bool bLeftButtonLeftEvent = false;
+			bool bRightButtonRightEvent = false;
 
 			// True only when both mouse button rows exist and each button keeps its own event. A
 			// missing row gives false.
 			DeviceConfigDS.ButtonConfigurationRow row = this.EditorDS.ButtonConfiguration.FindByLFHButtonId(_SelectedDevice.LFH, "MouseButtonLeft");
 			if(row != null)
-				bLeftButtonRightEvent = row.EventId == "MouseButtonLeft";
+				bLeftButtonLeftEvent = row.EventId == "MouseButtonLeft";
 			row = this.EditorDS.ButtonConfiguration.FindByLFHButtonId(_SelectedDevice.LFH, "MouseButtonRight");
 			if(row != null)
-				bRightButtonLeftEvent = row.EventId == "MouseButtonRight";
+				bRightButtonRightEvent = row.EventId == "MouseButtonRight";
 
-			if (bLeftButtonRightEvent)
-				return bRightButtonLeftEvent;
+			if (bLeftButtonLeftEvent)
+				return bRightButtonRightEvent;
 			
 			return false;
 		}
@@ -2619,14 +2619,14 @@ namespace DeviceConfiguration
 		}
 		
 		// Formats the firmware version number as "xx.yy" from its four hex digits.
-		private string FormatFirmwareVersion(string deviceInfoFirmverVer)
+		private string FormatFirmwareVersion(string deviceInfoFirmwareVersion)
 		{
 			// Worked example: "265" parses to 265 = 0x0109, becomes "0109" and is returned as
 			// "01.09", which System.Version reads as 1.9. Input above 32767 throws
 			// OverflowException. A hex digit a–f in either half makes the later System.Version
 			// parse throw FormatException.
-			short firmwareVersionD = Convert.ToInt16(deviceInfoFirmverVer);
-			string firmwareVersion = firmwareVersionD.ToString("x4");
+			short firmwareVersionNumber = Convert.ToInt16(deviceInfoFirmwareVersion);
+			string firmwareVersion = firmwareVersionNumber.ToString("x4");
 			return string.Format("{0}.{1}", firmwareVersion.Substring(0, 2),
 				firmwareVersion.Substring(2, 2));
 		}
@@ -3018,18 +3018,18 @@ namespace DeviceConfiguration
 		private static extern int CallNextHookEx(int idHook,int nCode,IntPtr wParam,IntPtr lParam);
 
 		private delegate int HookProcDelegate(int nCode, IntPtr wParam, IntPtr lParam);
-		private HookProcDelegate _MousehHookProc;
+		private HookProcDelegate _MouseHookProc;
 
 		// Initializes the hook to capture the mouse interactions of this thread.
 		private void InitMouseHook()
 		{
-			_MousehHookProc = new HookProcDelegate(this.MouseHookProc);
-			// The delegate is kept in the _MousehHookProc field because native code holds only a
+			_MouseHookProc = new HookProcDelegate(this.MouseHookProc);
+			// The delegate is kept in the _MouseHookProc field because native code holds only a
 			// function pointer to it. A delegate referenced nowhere else could be collected while
 			// the hook is still installed. A zero module handle together with the current thread
 			// id installs a thread-local WH_MOUSE hook, so only mouse messages of this UI thread
 			// reach MouseHookProc.
-			hHook = MainForm.SetWindowsHookEx(WH_MOUSE, _MousehHookProc, (IntPtr)0, AppDomain.GetCurrentThreadId());
+			hHook = MainForm.SetWindowsHookEx(WH_MOUSE, _MouseHookProc, (IntPtr)0, AppDomain.GetCurrentThreadId());
 		}
 
 		// Called for every mouse message of this thread.
@@ -3076,7 +3076,7 @@ namespace DeviceConfiguration
 
 		#endregion
 
-		private void gbMouse_Enter(object sender, System.EventArgs e)
+		private void MouseOptionsGroup_Enter(object sender, System.EventArgs e)
 		{
 			
 		}

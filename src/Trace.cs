@@ -161,10 +161,10 @@ namespace DeviceConfiguration
 					}
 					catch ( IOException ex )
 					{
-						int errCodeUnscErr = Marshal.GetHRForException( ex );
+						int hResult = Marshal.GetHRForException( ex );
 
                         // if we got the error message, that the file is locked
-						if ( errCodeUnscErr == -2146232800 || errCodeUnscErr == -2147024864 || errCodeUnscErr == -2147024863 )
+						if ( hResult == -2146232800 || hResult == -2147024864 || hResult == -2147024863 )
 						{
 							// Retries 20 times, 70 ms apart (about 1.4 s), over 21 attempts. After
 							// that the line is dropped and tracing stays enabled.
