@@ -3029,7 +3029,7 @@ namespace DeviceConfiguration
 			// the hook is still installed. A zero module handle together with the current thread
 			// id installs a thread-local WH_MOUSE hook, so only mouse messages of this UI thread
 			// reach MouseHookProc.
-			hHook = MainForm.SetWindowsHookEx(WH_MOUSE, _MouseHookProc, (IntPtr)0, AppDomain.GetCurrentThreadId());
+			hHook = MainForm.SetWindowsHookEx(WH_MOUSE, _MouseHookProc, IntPtr.Zero, AppDomain.GetCurrentThreadId());
 		}
 
 		// Called for every mouse message of this thread.
@@ -3043,29 +3043,26 @@ namespace DeviceConfiguration
 			Int32 code = wParam.ToInt32();
 			switch (code)
 			{
-				// The case labels are the WM_ constants above written in decimal: 513 = 0x0201
-				// WM_LBUTTONDOWN, 514 = 0x0202 WM_LBUTTONUP and 515 = 0x0203 WM_LBUTTONDBLCLK.
-				// 516–518 follow the same pattern for the right button and 519–521 for the middle
-				// button. A double click counts as a press.
-				case 513:
-				case 515:
+				// A double click counts as a press.
+				case WM_LBUTTONDOWN:
+				case WM_LBUTTONDBLCLK:
 					MarkButton("MouseButtonLeft", true);
 					break;
-				case 514:
+				case WM_LBUTTONUP:
 					MarkButton("MouseButtonLeft", false);
 					break;
-				case 516:
-				case 518:
+				case WM_RBUTTONDOWN:
+				case WM_RBUTTONDBLCLK:
 					MarkButton("MouseButtonRight", true);
 					break;
-				case 517:
+				case WM_RBUTTONUP:
 					MarkButton("MouseButtonRight", false);
 					break;
-				case 519:
-				case 521:
+				case WM_MBUTTONDOWN:
+				case WM_MBUTTONDBLCLK:
 					MarkButton("ScrollWheelButton", true);
 					break;
-				case 520:
+				case WM_MBUTTONUP:
 					MarkButton("ScrollWheelButton", false);
 					break;
 			}
