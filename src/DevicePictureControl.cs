@@ -287,7 +287,7 @@ namespace DeviceConfiguration
 			}
 
 			// scale device bitmap
-			_DeviceBitmap = new Bitmap((Image) bitmap, _ScaledBitmapSize);
+			_DeviceBitmap = new Bitmap(bitmap, _ScaledBitmapSize);
 
 			// scale device buttom bitmaps
 			foreach (DeviceConfigDS.DeviceButtonRow row in _CurrentDevice.GetDeviceButtonRows())
@@ -296,7 +296,7 @@ namespace DeviceConfiguration
 				ButtonInfo info = GetButtonInfoByListPosition(row.ListPosition);
 				// Button images are scaled to the device image size so they stay pixel-aligned for
 				// both overlay drawing and hit testing.
-				info.Bitmap = new Bitmap((Image) bitmap, _ScaledBitmapSize);
+				info.Bitmap = new Bitmap(bitmap, _ScaledBitmapSize);
 			}
 			
 			DrawBitmaps();

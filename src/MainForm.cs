@@ -1502,7 +1502,6 @@ namespace DeviceConfiguration
 				DeviceEventPanel.Width = 0;
 				DeviceEventPanel.Visible = false;
 				Size min = this.MinimumSize;
-				min = new Size(min.Width, this.MinimumSize.Height);
 				min.Width -= OldDevEventPanelWidth;
 				this.MinimumSize = min;
 				this.Width -= OldDevEventPanelWidth;
@@ -1515,7 +1514,6 @@ namespace DeviceConfiguration
 
 				// Reposition trackball speed groupbox to top of options column.
 				Point pt = ButtonClickSuppressionOptionsGroup.Location;
-				pt = new Point(pt.X, ButtonClickSuppressionOptionsGroup.Location.Y);
 				TrackballSpeedGroup.Location = pt;
 
 				// Show extra groupboxes.
@@ -1529,7 +1527,6 @@ namespace DeviceConfiguration
 
 				// Resize options panel to new correct size.
 				Size sz = DeviceOptionsPanel.Size;
-				sz = new Size(sz.Width, DeviceOptionsPanel.Size.Height);
 				// These 40 pixels are added back in the other branch, and both amounts must stay
 				// equal.
 				sz.Height -= 40;
@@ -1550,7 +1547,6 @@ namespace DeviceConfiguration
 				// amount afterwards.
 				this.Width += OldDevEventPanelWidth;
 				Size min = this.MinimumSize;
-				min = new Size(min.Width, this.MinimumSize.Height);
 				min.Width += OldDevEventPanelWidth;
 				this.MinimumSize = min;
 				DeviceEventPanel.Width = OldDevEventPanelWidth;
@@ -1575,7 +1571,6 @@ namespace DeviceConfiguration
 
 				// Restore size of options panel to its old correct size.
 				Size sz = DeviceOptionsPanel.Size;
-				sz = new Size(sz.Width, DeviceOptionsPanel.Size.Height);
 				sz.Height += 40;
 				SelectedDeviceTxt.Width -= DeviceOptionsPanel.Width;
 				DeviceOptionsPanel.Size = sz;
@@ -1745,19 +1740,15 @@ namespace DeviceConfiguration
 
 			if(_PrevSelectedButtonId != null)
 			{
-				int ListPos;
 				DeviceConfigDS.DeviceButtonRow row = GetDeviceButtonByButtonId(_SelectedDevice.LFH, _PrevSelectedButtonId);
-				ListPos = row.ListPosition;
-				DevicePicture.DeselectButton(ListPos, 1);
+				DevicePicture.DeselectButton(row.ListPosition, 1);
 				_PrevSelectedButtonId = null;
 			}
 
 			if(buttonId != null)
 			{
-				int ListPos;
 				DeviceConfigDS.DeviceButtonRow row = GetDeviceButtonByButtonId(_SelectedDevice.LFH, buttonId);
-				ListPos = row.ListPosition;
-				DevicePicture.SelectButton(ListPos, 1);
+				DevicePicture.SelectButton(row.ListPosition, 1);
 				_PrevSelectedButtonId = buttonId;
 			}
 		}
@@ -2550,7 +2541,6 @@ namespace DeviceConfiguration
 			for(int i = 0; i < connectedDeviceCount; i++)
 			{
 				CSpmDeviceInfo deviceInfo = _SpMikeCtrl.get_DeviceInfo(i);
-				string productName = deviceInfo.ProductID;
 				DeviceType dt = GetDeviceType(TransformLFH(deviceInfo.LFHNumber));
 				// Only SpeechMike2 and foot control devices are kept, so every entry of
 				// _ConnectedDevices has one of these types.

@@ -29,10 +29,7 @@ namespace DeviceConfiguration
                 Trace.Init();
 			    Trace.Function();
 
-				Form form = null;
-                                                
-                    form = new MainForm();
-
+				Form form = new MainForm();
 
 				// start the application in a new message loop
 				Application.Run( form );

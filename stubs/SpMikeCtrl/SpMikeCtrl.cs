@@ -81,7 +81,6 @@ namespace PIA.SpMikeCtrl
 	{
 		public int InstanceID { get; internal set; }
 		public int LFHNumber { get; internal set; }
-		public string ProductID { get; internal set; }
 		public string FirmwareVersion { get; internal set; }
 	}
 
@@ -143,7 +142,6 @@ namespace PIA.SpMikeCtrl
 					CSpmDeviceInfo device = new CSpmDeviceInfo();
 					device.InstanceID = instanceId;
 					device.LFHNumber = Convert.ToInt32(words[2], words[2].StartsWith("0x") ? 16 : 10);
-					device.ProductID = string.Format("LFH{0:X4}", device.LFHNumber);
 					device.FirmwareVersion = words[3];
 					_Devices.RemoveAll(delegate(CSpmDeviceInfo d) { return d.InstanceID == instanceId; });
 					_Devices.Add(device);
